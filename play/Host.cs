@@ -20,7 +20,6 @@ public class Host
 
     public Host(int buildIndex)
     {
-        PlayerPrefs.DeleteAll();
         Application.quitting += () => ended = true;
         SceneManager.builder = Scenes.Build;
         SceneManager.LoadScene(buildIndex);

@@ -157,11 +157,6 @@ namespace UnityEngine
         {
             values[key] = value;
         }
-
-        public static void DeleteAll()
-        {
-            values.Clear();
-        }
     }
 
     /// <summary>The assets that the host registered by name.</summary>
