@@ -19,24 +19,25 @@ namespace UnityEngine.Video
 
         public event EventHandler loopPointReached;
 
+        bool playing;
+
         public VideoClip clip { get; set; }
         public double time { get; private set; }
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            isPlaying = true;
+            playing = true;
         }
 
         public void Pause()
         {
-            isPlaying = false;
+            playing = false;
         }
 
         /// <summary>Runs the clip on; at its end it stops and raises loopPointReached.</summary>
         internal void Advance(float deltaTime)
         {
-            if (!isPlaying || clip == null)
+            if (!playing || clip == null)
             {
                 return;
             }
@@ -44,7 +45,7 @@ namespace UnityEngine.Video
             if (time >= clip.length)
             {
                 time = clip.length;
-                isPlaying = false;
+                playing = false;
                 loopPointReached?.Invoke(this);
             }
         }
