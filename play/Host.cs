@@ -93,7 +93,7 @@ public class Host
         StringBuilder screen = new StringBuilder();
         int index = SceneManager.GetActiveScene().buildIndex;
         screen.AppendLine("== " + index + " " + Scenes.Title(index) + " ==");
-        foreach (GameObject obj in PlayerLoop.objects.Where(o => o.activeSelf).ToList())
+        foreach (GameObject obj in PlayerLoop.objects.Where(Scenes.Seen).ToList())
         {
             string seen = string.Join(", ", new[]
             {
@@ -113,10 +113,10 @@ public class Host
         return screen.ToString();
     }
 
-    /// <summary>The newest active object of that name that has the component.</summary>
+    /// <summary>The newest object of that name that the player sees and that has the component.</summary>
     static T Find<T>(string name)
     {
-        return PlayerLoop.objects.Where(o => o.activeSelf && o.name == name).Select(o => o.GetComponent<T>()).LastOrDefault(c => c != null);
+        return PlayerLoop.objects.Where(o => o.name == name && Scenes.Seen(o)).Select(o => o.GetComponent<T>()).LastOrDefault(c => c != null);
     }
 
     static float Seconds(string text)

@@ -44,6 +44,9 @@ public static class Scenes
         ("KonecIgre", End),
     };
 
+    /// <summary>The dialogue box's objects and the animator that slides the box in and out.</summary>
+    static readonly Dictionary<GameObject, Animator> dialogueBox = new Dictionary<GameObject, Animator>();
+
     /// <summary>The assets that the scripts load by name.</summary>
     static Scenes()
     {
@@ -69,6 +72,7 @@ public static class Scenes
 
     public static void Build(int buildIndex)
     {
+        dialogueBox.Clear();
         if (buildIndex >= 0 && buildIndex < list.Length)
         {
             list[buildIndex].build();
@@ -77,6 +81,12 @@ public static class Scenes
         {
             Console.WriteLine("scene " + buildIndex + " is not in the build list");
         }
+    }
+
+    /// <summary>Whether the player sees the object: it is active, and out of a dialogue box that is closed.</summary>
+    public static bool Seen(GameObject obj)
+    {
+        return obj.activeSelf && !(dialogueBox.TryGetValue(obj, out Animator box) && !box.parameters.GetValueOrDefault("isOpen"));
     }
 
     static void Menu()
@@ -395,14 +405,17 @@ public static class Scenes
         phone.transition = Transition();
     }
 
-    /// <summary>The dialogue: pogovor with its DialogueTrigger, the DialogManager and its continue button naprej.</summary>
+    /// <summary>The dialogue: pogovor with its DialogueTrigger, and the DialogManager with its box, whose continue button is naprej.</summary>
     static Button Talk(Button next, string speaker, string place)
     {
         DialogManager manager = Script<DialogManager>();
         manager.animator = new GameObject("animator").AddComponent<Animator>();
         manager.nameText = Text("nameText");
         manager.dialogueText = Text("dialogueText");
-        Button("naprej", manager.DisplayNextSentence);
+        foreach (Component part in new Component[] { manager.animator, manager.nameText, manager.dialogueText, Button("naprej", manager.DisplayNextSentence) })
+        {
+            dialogueBox[part.gameObject] = manager.animator;
+        }
         manager.naslednjaScena = next;
         manager.StartButton = Button("pogovor", null);
         DialogueTrigger trigger = manager.StartButton.gameObject.AddComponent<DialogueTrigger>();

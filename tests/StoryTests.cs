@@ -16,6 +16,7 @@ public class StoryTests : Playing
         Open(scene, "7", "drugic");
         Do(FormattableString.Invariant($"wait {delay - 1.2}"));
         Assert.Null(Seen("pogovor"));
+        Assert.Null(Seen("naprej"));
         Do("wait 0.2", "click pogovor");
         Assert.Equal(speaker, Text("nameText"));
         Assert.EndsWith("1. vrstica.", Text("dialogueText"));
