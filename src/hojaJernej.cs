@@ -31,10 +31,12 @@ public class hojaJernej : MonoBehaviour
         if (moveX == 1.0f)
         {
             anim.SetBool("isWalkRight", true);
+            anim.SetBool("isWalkLeft", false);
         }
         else if (moveX == -1.0f)
         {
             anim.SetBool("isWalkLeft", true);
+            anim.SetBool("isWalkRight", false);
         }
 
         // Diagonal input is not normalised: (1, 1) * 4 has length about 5.66, faster than straight

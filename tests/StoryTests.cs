@@ -44,6 +44,7 @@ public class StoryTests : Playing
         Input.SetKey("left", true);
         PlayerLoop.Step();
         Input.SetKey("left", false);
+        Assert.DoesNotContain("isWalkRight", Seen("Jernej"));
         Assert.EndsWith("isWalkLeft", Seen("Jernej"));
         Do("walk right 1");
         Assert.Equal("Jernej, at (4, 0)", Seen("Jernej"));
