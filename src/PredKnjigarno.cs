@@ -17,8 +17,8 @@ public class PredKnjigarno : MonoBehaviour
     public Text stSrckov;
     // Menjanje slike ob premiku nanjo
     SpriteRenderer rend;
-    private Sprite pekarna1;
-    private Sprite pekarna2;
+    private Sprite knjigarna1;
+    private Sprite knjigarna2;
     private bool alisedotika;
     //Prestavitev na drugo sceno
     private string kateric;
@@ -30,9 +30,9 @@ public class PredKnjigarno : MonoBehaviour
         kateric = PlayerPrefs.GetString("katericIgram");
 
         rend = GetComponent<SpriteRenderer>();
-        pekarna1 = Resources.Load<Sprite>("knjigarna_objekt_zunanjost");
-        pekarna2 = Resources.Load<Sprite>("knjigarna_objekt_zunanjost_obroba");
-        rend.sprite = pekarna1;
+        knjigarna1 = Resources.Load<Sprite>("knjigarna_objekt_zunanjost");
+        knjigarna2 = Resources.Load<Sprite>("knjigarna_objekt_zunanjost_obroba");
+        rend.sprite = knjigarna1;
         alisedotika = false;
     }
 
@@ -57,7 +57,7 @@ public class PredKnjigarno : MonoBehaviour
         if (collision.gameObject.tag == "Player")
         {
             Debug.Log("Z obrobo");
-            rend.sprite = pekarna2;
+            rend.sprite = knjigarna2;
             alisedotika = true;
         }
     }
@@ -67,7 +67,7 @@ public class PredKnjigarno : MonoBehaviour
         if (collision.gameObject.tag == "Player")
         {
             Debug.Log("Brez obrobe");
-            rend.sprite = pekarna1;
+            rend.sprite = knjigarna1;
             alisedotika = false;
         }
     }
