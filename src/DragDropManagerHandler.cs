@@ -211,10 +211,10 @@ public class DragDropManagerHandler : MonoBehaviour
                 {
                     // A free slot snaps the object to its centre; a taken slot sends it to the
                     // start position of the tile with the same last character.
-                    int nekej = getOccupiedCollider();
-                    if (!occupied[nekej])
+                    int colliderID = getOccupiedCollider();
+                    if (!occupied[colliderID])
                     {
-                        currentObjectDragged.transform.position = colliders[nekej].gameObject.transform.position;
+                        currentObjectDragged.transform.position = colliders[colliderID].gameObject.transform.position;
                         updateOccupiedTable();
                     }
                     ////ce je zasedena se sj vrneta na prejsnje meso
