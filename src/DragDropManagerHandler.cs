@@ -330,13 +330,11 @@ public class DragDropManagerHandler : MonoBehaviour
         // Builds the binary digits by repeated division by 2, lowest first: 13 gives "1101" and 0
         // gives an empty string.
         string stevilo = string.Empty;
-        int i = 0;
         while (st > 0)
         {
             // modulo postopek za pretvorbo decimal v binarno
             stevilo = (st % 2).ToString() + stevilo;
             st = st / 2;
-            i++;
         }
         return stevilo;
     }
